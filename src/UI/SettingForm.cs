@@ -5,6 +5,7 @@ using EapConverter.Controls;
 using EapConverter.Data;
 using EapConverter.Resource;
 using EapConverter.UI;
+using EapConverter.Util;
 using System.ComponentModel;
 
 namespace EapConverter.UI

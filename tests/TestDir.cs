@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EapConverter.Tests
+{
+    /// <summary>
+    /// テスト用の一時フォルダ。設定フォルダ（ApplicationData）もこの下に向ける
+    /// </summary>
+    public sealed class TestDir : IDisposable
+    {
+        public string Path { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eap-test-" + Guid.NewGuid().ToString("N"));
+
+        public TestDir()
+        {
+            Directory.CreateDirectory(this.Path);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.Path);
+            Directory.CreateDirectory(Config.DirPath);
+        }
+
+        public string File(string name, string text = null)
+        {
+            string path = System.IO.Path.Combine(this.Path, name);
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            if (text != null)
+            {
+                System.IO.File.WriteAllText(path, text);
+            }
+            return path;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.Path, true);
+        }
+    }
+}
