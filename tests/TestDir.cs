@@ -7,7 +7,7 @@ using Xunit;
 namespace EapConverter.Tests
 {
     /// <summary>
-    /// テスト用の一時フォルダ。設定フォルダ（ApplicationData）もこの下に向ける
+    /// テスト用の一時フォルダ。設定フォルダとユーザー設定（user.config）もこの下に向ける
     /// </summary>
     public sealed class TestDir : IDisposable
     {
@@ -17,6 +17,7 @@ namespace EapConverter.Tests
         {
             Directory.CreateDirectory(this.Path);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.Path);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.Path);
             Directory.CreateDirectory(Config.DirPath);
         }
 
