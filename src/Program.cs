@@ -50,18 +50,18 @@ namespace EapConverter
         /// <returns>言語が変更された場合 true</returns>
         public static bool ShowLanguageForm()
         {
-            return false;
+            using (LanguageForm frm = new LanguageForm())
+            {
+                return frm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            }
         }
 
         /// <summary>
-        /// 保存された表示言語を適用する
+        /// 保存された表示言語を適用する（空は日本語 = ニュートラル リソース。OS の言語によらない）
         /// </summary>
-        private static void ApplyLanguage()
+        internal static void ApplyLanguage()
         {
-            if (!string.IsNullOrEmpty(Config.Language))
-            {
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(Config.Language);
-            }
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(string.IsNullOrEmpty(Config.Language) ? "ja-JP" : Config.Language);
         }
     }
 }
