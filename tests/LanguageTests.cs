@@ -18,6 +18,7 @@ namespace EapConverter.Tests
         {
             string language = Config.Language;
             CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            using (new TestDir())
             try
             {
                 Config.Language = "";

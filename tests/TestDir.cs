@@ -7,17 +7,22 @@ using Xunit;
 namespace EapConverter.Tests
 {
     /// <summary>
-    /// テスト用の一時フォルダ。設定フォルダとユーザー設定（user.config）もこの下に向ける
+    /// テスト用の一時フォルダ。設定フォルダもこの下に向ける
     /// </summary>
     public sealed class TestDir : IDisposable
     {
+        /// <summary>
+        /// ユーザー設定の保存先（最初の保存で決まるため、テスト実行ごとに1つ）
+        /// </summary>
+        private static readonly string DataHome = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eap-test-settings-" + Guid.NewGuid().ToString("N"));
+
         public string Path { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eap-test-" + Guid.NewGuid().ToString("N"));
 
         public TestDir()
         {
             Directory.CreateDirectory(this.Path);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.Path);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.Path);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Directory.CreateDirectory(Config.DirPath);
         }
 

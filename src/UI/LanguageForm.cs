@@ -7,6 +7,9 @@ namespace EapConverter.UI
     /// <summary>
     /// 言語選択画面。OK で言語が変わった場合だけ DialogResult.OK で閉じる
     /// </summary>
+    /// <summary>
+    /// 表示言語の選択（日本語・英語）
+    /// </summary>
     public class LanguageForm : Form
     {
         #region フィールド
