@@ -181,7 +181,7 @@ namespace EapConverter.UI
 			// outer event is raised only when a row is selected.
 			if (this.grdSrc.Rows.Count > 0 && this.grdSrc.SelectedRows.Count == 0)
 			{
-				grdSrc.CurrentRow.Selected = true;
+				if (grdSrc.CurrentRow != null) grdSrc.CurrentRow.Selected = true;
 			}
 			else
 			{
