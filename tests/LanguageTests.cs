@@ -16,31 +16,31 @@ namespace EapConverter.Tests
         [Fact]
         public void SwitchToEnglishAndBack()
         {
-            string language = Config.Language;
             CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
             using (new TestDir())
-            try
             {
-                Config.Language = "";
-                Assert.Equal(DialogResult.OK, Choose("rdoEnglish"));
-                Assert.Equal("en", Config.Language);
-                Assert.Equal("en", Thread.CurrentThread.CurrentUICulture.Name);
-                Assert.Equal("Failed to read the tag file.", Resource.MenuForm.Err_ReadTagFile);
-                using (VersionForm frm = new VersionForm())
+                try
                 {
-                    Assert.Equal("Version " + typeof(VersionForm).Assembly.GetName().Version, Field<Label>(frm, "lblVersion").Text);
-                }
+                    Config.Language = "";
+                    Assert.Equal(DialogResult.OK, Choose("rdoEnglish"));
+                    Assert.Equal("en", Config.Language);
+                    Assert.Equal("en", Thread.CurrentThread.CurrentUICulture.Name);
+                    Assert.Equal("Failed to read the tag file.", Resource.MenuForm.Err_ReadTagFile);
+                    using (VersionForm frm = new VersionForm())
+                    {
+                        Assert.Equal("Version " + typeof(VersionForm).Assembly.GetName().Version, Field<Label>(frm, "lblVersion").Text);
+                    }
 
-                Assert.Equal(DialogResult.Cancel, Choose("rdoEnglish"));
-                Assert.Equal(DialogResult.OK, Choose("rdoJapanese"));
-                Assert.Equal("", Config.Language);
-                Assert.Equal("タグファイルの読込みに失敗しました。", Resource.MenuForm.Err_ReadTagFile);
-            }
-            finally
-            {
-                Config.Language = language;
-                Config.SaveDefaultSettings();
-                Thread.CurrentThread.CurrentUICulture = culture;
+                    Assert.Equal(DialogResult.Cancel, Choose("rdoEnglish"));
+                    Assert.Equal(DialogResult.OK, Choose("rdoJapanese"));
+                    Assert.Equal("", Config.Language);
+                    Assert.Equal("タグファイルの読込みに失敗しました。", Resource.MenuForm.Err_ReadTagFile);
+                }
+                finally
+                {
+                    Config.Language = "";
+                    Thread.CurrentThread.CurrentUICulture = culture;
+                }
             }
         }
 

@@ -102,8 +102,6 @@ namespace EapConverter.Tests
         {
             using (var dir = new TestDir())
             {
-                // user.config は XDG_DATA_HOME の下（Mono）。実際の HOME に書かないように向け直す
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir.Path);
                 using (var frm = new SettingForm(new List<CnvSrcData>()))
                 {
                     frm.Show();
