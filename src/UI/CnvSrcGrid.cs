@@ -179,7 +179,7 @@ namespace EapConverter.UI
 		{
 			// With MultiSelect off, a cleared selection is put back on the current row, and the
 			// outer event is raised only when a row is selected.
-			if (this.grdSrc.Rows.Count > 0 && this.grdSrc.SelectedRows.Count == 0 && this.grdSrc.CurrentRow != null)
+			if (this.grdSrc.Rows.Count > 0 && this.grdSrc.SelectedRows.Count == 0)
 			{
 				if (grdSrc.CurrentRow != null) grdSrc.CurrentRow.Selected = true;
 			}
