@@ -86,7 +86,7 @@ namespace EapConverter.Data
         /// </summary>
         /// <param name="yyyyMMddTHH">日時（UTC）</param>
         /// <returns>日時（現地時刻ローカル）</returns>
-        private DateTime? ToDateTimeLocal(string yyyyMMddTHH)
+        internal DateTime? ToDateTimeLocal(string yyyyMMddTHH)
         {
             try
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using EapConverter.Controls;
@@ -102,13 +101,12 @@ namespace EapConverter.UI
             GdeFileConverter converter = new GdeFileConverter();
             foreach (CnvSrcData cnvSrc in _cnvSrcList)
             {
-                foreach (string file in new GdeDir(cnvSrc.SrcDirPath).SearchFileList())
+                GdeDir gdeDir = new GdeDir(cnvSrc.SrcDirPath);
+                foreach (string file in gdeDir.SearchFileList())
                 {
-                    // ファイル名の開始時刻（UTC）を現地時刻にする（GdeDirと同じ）
+                    // ファイル名の開始時刻（UTC）の現地時刻
                     string fileName = Path.GetFileName(file);
-                    DateTime localStartHour = TimeZoneInfo.ConvertTimeFromUtc(
-                        DateTime.ParseExact(fileName.Substring(0, 11), "yyyyMMdd'T'HH", CultureInfo.InvariantCulture), TimeZoneInfo.Local);
-                    string echFilePath = Path.Combine(cnvSrc.DstDirPath, Config.EchDataFile.FileName(localStartHour));
+                    string echFilePath = Path.Combine(cnvSrc.DstDirPath, Config.EchDataFile.FileName(gdeDir.ToDateTimeLocal(fileName.Substring(0, 11)).Value));
 
                     if (File.Exists(echFilePath))
                     {

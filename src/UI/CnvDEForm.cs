@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using EapConverter.Controls;
@@ -63,7 +62,8 @@ namespace EapConverter.UI
 
             txtResult.Clear();
 
-            List<string> fileList = new GdeDir(cnvSrc.SrcDirPath).SearchFileList(dtpFrom.Value, dtpTo.Value);
+            GdeDir gdeDir = new GdeDir(cnvSrc.SrcDirPath);
+            List<string> fileList = gdeDir.SearchFileList(dtpFrom.Value, dtpTo.Value);
             if (fileList.Count == 0)
             {
                 txtResult.AppendText(Resource.CnvDEForm.Msg_NoFile + Environment.NewLine);
@@ -78,9 +78,7 @@ namespace EapConverter.UI
             {
                 // ファイル名の開始時刻（UTC）の現地時刻
                 string fileName = Path.GetFileName(file);
-                DateTime localStartHour = TimeZoneInfo.ConvertTimeFromUtc(
-                    DateTime.ParseExact(fileName.Substring(0, 11), "yyyyMMdd'T'HH", CultureInfo.InvariantCulture), TimeZoneInfo.Local);
-                string echFileName = Config.EchDataFile.FileName(localStartHour);
+                string echFileName = Config.EchDataFile.FileName(gdeDir.ToDateTimeLocal(fileName.Substring(0, 11)).Value);
 
                 try
                 {

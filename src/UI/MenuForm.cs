@@ -73,7 +73,9 @@ namespace EapConverter.UI
                 if (AutoCnv(false))
                 {
                     WindowState = FormWindowState.Minimized;
-                    Close();
+                    // Closed after Load returns: Mono's Application.Run shows the form after Load
+                    // and throws ObjectDisposedException on a form closed inside it.
+                    BeginInvoke(new MethodInvoker(Close));
                     return;
                 }
             }
