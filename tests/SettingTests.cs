@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EapConverter.Data;
@@ -25,43 +26,68 @@ namespace EapConverter.Tests
             return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
         }
 
-        [Fact]
-        public void EditForm_OkWritesNewSource()
+        /// <summary>
+        /// 次に開くモーダル画面（変換元の編集画面・確認メッセージ）に、開いたところで答える
+        /// </summary>
+        private static void Answer(Action<Form> answer)
         {
-            using (var dir = new TestDir())
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
             {
-                var data = new CnvSrcData();
-                using (var frm = new CnvSrcEditForm(data, new List<CnvSrcData>()))
+                foreach (Form frm in Application.OpenForms)
                 {
-                    Get<TextBox>(frm, "txtName").Text = "Plant_1";
-                    Get<TextBox>(frm, "txtSrcDir").Text = dir.Path;
-                    Get<TextBox>(frm, "txtDstDir").Text = Config.DirPath;
-                    Call(frm, "btnOK_Click", null, EventArgs.Empty);
-                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                    if (frm is CnvSrcEditForm || frm.GetType().Name == "MessageBoxForm")
+                    {
+                        timer.Dispose();
+                        answer(frm);
+                        return;
+                    }
                 }
-                Assert.Equal(("Plant_1", dir.Path, Config.DirPath), (data.Name, data.SrcDirPath, data.DstDirPath));
-            }
+            };
+            timer.Start();
+        }
+
+        private static void Edit(string name, string srcDir, string dstDir)
+        {
+            Answer(frm =>
+            {
+                Get<TextBox>(frm, "txtName").Text = name;
+                Get<TextBox>(frm, "txtSrcDir").Text = srcDir;
+                Get<TextBox>(frm, "txtDstDir").Text = dstDir;
+                Call(frm, "btnOK_Click", null, EventArgs.Empty);
+            });
         }
 
         [Fact]
-        public void EditForm_RenameLoadsCopyAndKeepsOwnNameFree()
+        public void SettingForm_AddRenameDelete()
         {
             using (var dir = new TestDir())
             {
-                var list = new List<CnvSrcData> { new CnvSrcData { Name = "Old", SrcDirPath = dir.Path, DstDirPath = dir.Path } };
-                var copy = new CnvSrcData { Name = "Old", SrcDirPath = dir.Path, DstDirPath = dir.Path };
-                using (var frm = new CnvSrcEditForm(copy, list))
+                var list = new List<CnvSrcData>();
+                var file = new CnvSrcFile();
+                using (var frm = new SettingForm(list))
                 {
-                    Call(frm, "CnvSrcEditForm_Load", null, EventArgs.Empty);
-                    Assert.Equal("Old", Get<TextBox>(frm, "txtName").Text);
-                    Assert.Equal(string.Format(R.Lbl_Name_MaxLength, 20), Get<Label>(frm, "lblName_MaxLength").Text);
+                    frm.Show();
+                    Edit("Plant_1", dir.Path, Config.DirPath);
+                    Call(frm, "btnAdd_Click", null, EventArgs.Empty);
+                    Assert.Equal("Plant_1", file.Read(Config.CnvSrcFile.FilePath).Single().Name);
+                    Assert.Empty(new TagFile().Read(Config.TagFile.FilePath("Plant_1")));
 
-                    Get<TextBox>(frm, "txtName").Text = "OLD_2";
-                    Call(frm, "btnOK_Click", null, EventArgs.Empty);
-                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                    // 名称変更: 設定フォルダがタグファイルごと移る
+                    File.WriteAllText(Config.TagFile.FilePath("Plant_1"), "PointName,DataName\na.TI1,TI1\n");
+                    Edit("Plant_2", dir.Path, dir.Path);
+                    Call(frm, "btnEdit_Click", null, EventArgs.Empty);
+                    Assert.Equal(("Plant_2", dir.Path), (list[0].Name, file.Read(Config.CnvSrcFile.FilePath).Single().DstDirPath));
+                    Assert.False(Directory.Exists(Config.CnvSrcDirPath("Plant_1")));
+                    Assert.Single(new TagFile().Read(Config.TagFile.FilePath("Plant_2")));
+
+                    Answer(msg => msg.DialogResult = DialogResult.Yes);
+                    Call(frm, "btnDelete_Click", null, EventArgs.Empty);
+                    Assert.Empty(list);
+                    Assert.Empty(file.Read(Config.CnvSrcFile.FilePath));
+                    Assert.False(Directory.Exists(Config.CnvSrcDirPath("Plant_2")));
+                    frm.Close();
                 }
-                Assert.Equal("OLD_2", copy.Name);
-                Assert.Equal("Old", list[0].Name);
             }
         }
 
