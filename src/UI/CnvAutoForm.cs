@@ -120,7 +120,8 @@ namespace EapConverter.UI
                     }
                     catch (FileConvertException ex)
                     {
-                        AddResult(string.Format("{0} <{1}>", ex.LogText, ex.FilePath));
+                        // Message は本文とパスの2行なので1行にする
+                        AddResult(ex.Message.Replace('\n', ' '));
                     }
                 }
             }
