@@ -23,10 +23,11 @@ namespace EapConverter.Data
         /// <param name="value">値</param>
         public void SetDecimals(string value)
         {
-            int pos = string.IsNullOrEmpty(value) ? -1 : value.Trim().IndexOf('.');
+            string text = (value ?? string.Empty).Trim();
+            int pos = text.IndexOf('.');
             if (pos >= 0)
             {
-                this.Decimals = Math.Max(this.Decimals, value.Trim().Length - pos - 1);
+                this.Decimals = Math.Max(this.Decimals, text.Length - pos - 1);
             }
         }
     }
