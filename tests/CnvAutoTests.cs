@@ -2,22 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using EapConverter.Data;
 using EapConverter.UI;
 using Xunit;
+using static EapConverter.Tests.TestDir;
 
 namespace EapConverter.Tests
 {
     public class CnvAutoTests
     {
-        private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        private static object Call(Form frm, string name, params object[] args) => frm.GetType().GetMethod(name, Flags).Invoke(frm, args);
-
-        private static T Field<T>(Form frm, string name) => (T)frm.GetType().GetField(name, Flags).GetValue(frm);
-
         private static string Gde(TestDir dir, int hour, string point) =>
             dir.File($"gde/20240101T{hour:00}-00-00_20240101T{hour + 1:00}-00-00.csv", $"PointName,TimeStamp,Status,Value\n{point},2024-01-01 {hour:00}:05:00,OK,1.5\n");
 

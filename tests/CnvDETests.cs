@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using EapConverter.Data;
 using EapConverter.UI;
 using Xunit;
+using static EapConverter.Tests.TestDir;
 
 namespace EapConverter.Tests
 {
@@ -31,11 +31,10 @@ namespace EapConverter.Tests
             using (var form = new CnvDEForm(new List<CnvSrcData> { src }))
             {
                 form.Show();
-                T Field<T>(string name) => (T)typeof(CnvDEForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                Field<DateTimePicker>("dtpFrom").Value = from;
-                Field<DateTimePicker>("dtpTo").Value = to;
-                typeof(CnvDEForm).GetMethod("btnConvert_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                return Field<TextBox>("txtResult").Lines.Where(x => x.Length > 0).ToArray();
+                Field<DateTimePicker>(form, "dtpFrom").Value = from;
+                Field<DateTimePicker>(form, "dtpTo").Value = to;
+                Call(form, "btnConvert_Click", null, EventArgs.Empty);
+                return Field<TextBox>(form, "txtResult").Lines.Where(x => x.Length > 0).ToArray();
             }
         }
 

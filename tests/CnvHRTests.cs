@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using EapConverter.Data;
 using EapConverter.UI;
 using Xunit;
+using static EapConverter.Tests.TestDir;
 
 namespace EapConverter.Tests
 {
@@ -14,13 +14,11 @@ namespace EapConverter.Tests
     {
         const string Head = "PointName,TimeStamp,Status,Value\n";
 
-        static T Field<T>(Form f, string name) => (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-
         // ファイル一覧に足して変換ボタンの処理を呼び、結果一覧を返す
         static string[] Convert(Form f, params string[] files)
         {
             Field<ListBox>(f, "lstFile").Items.AddRange(files);
-            f.GetType().GetMethod("btnConvert_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            Call(f, "btnConvert_Click", null, EventArgs.Empty);
             return Field<ListBox>(f, "lstResult").Items.Cast<string>().ToArray();
         }
 

@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EapConverter.UI;
 using Xunit;
+using static EapConverter.Tests.TestDir;
 
 namespace EapConverter.Tests
 {
@@ -44,17 +44,12 @@ namespace EapConverter.Tests
             }
         }
 
-        private static T Field<T>(object obj, string name)
-        {
-            return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
         private static DialogResult Choose(string radio)
         {
             using (LanguageForm frm = new LanguageForm())
             {
                 Field<RadioButton>(frm, radio).Checked = true;
-                typeof(LanguageForm).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
+                Call(frm, "btnOK_Click", null, EventArgs.Empty);
                 return frm.DialogResult;
             }
         }

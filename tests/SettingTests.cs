@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using EapConverter.Data;
 using EapConverter.UI;
 using Xunit;
+using static EapConverter.Tests.TestDir;
 using R = EapConverter.Resource.CnvSrcEditForm;
 
 namespace EapConverter.Tests
@@ -16,16 +16,6 @@ namespace EapConverter.Tests
     /// </summary>
     public class SettingTests
     {
-        private static object Call(object obj, string name, params object[] args)
-        {
-            return obj.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
-        }
-
-        private static T Get<T>(object obj, string name)
-        {
-            return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
         /// <summary>
         /// 次に開くモーダル画面（変換元の編集画面・確認メッセージ）に、開いたところで答える
         /// </summary>
@@ -51,9 +41,9 @@ namespace EapConverter.Tests
         {
             Answer(frm =>
             {
-                Get<TextBox>(frm, "txtName").Text = name;
-                Get<TextBox>(frm, "txtSrcDir").Text = srcDir;
-                Get<TextBox>(frm, "txtDstDir").Text = dstDir;
+                Field<TextBox>(frm, "txtName").Text = name;
+                Field<TextBox>(frm, "txtSrcDir").Text = srcDir;
+                Field<TextBox>(frm, "txtDstDir").Text = dstDir;
                 Call(frm, "btnOK_Click", null, EventArgs.Empty);
             });
         }
@@ -131,10 +121,10 @@ namespace EapConverter.Tests
                 using (var frm = new SettingForm(new List<CnvSrcData>()))
                 {
                     frm.Show();
-                    Get<ComboBox>(frm, "cmbAutoCnv_Min").SelectedItem = 30;
+                    Field<ComboBox>(frm, "cmbAutoCnv_Min").SelectedItem = 30;
                     Call(frm, "cmbAutoCnv_Min_SelectionChangeCommitted", null, EventArgs.Empty);
-                    Get<CheckBox>(frm, "chkAutoCnv_DspInTaskTray").Checked = true;
-                    Get<CheckBox>(frm, "chkAutoCnv_Startup").Checked = true;
+                    Field<CheckBox>(frm, "chkAutoCnv_DspInTaskTray").Checked = true;
+                    Field<CheckBox>(frm, "chkAutoCnv_Startup").Checked = true;
                     frm.Close();
                 }
 

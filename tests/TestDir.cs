@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,6 +36,22 @@ namespace EapConverter.Tests
                 System.IO.File.WriteAllText(path, text);
             }
             return path;
+        }
+
+        /// <summary>
+        /// 画面の private フィールド
+        /// </summary>
+        public static T Field<T>(object obj, string name)
+        {
+            return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        /// <summary>
+        /// 画面の private メソッド（イベントハンドラ）呼出し
+        /// </summary>
+        public static object Call(object obj, string name, params object[] args)
+        {
+            return obj.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
         }
 
         public void Dispose()
