@@ -54,6 +54,54 @@ namespace EapConverter.Tests
             }
         }
 
+        /// <summary>
+        /// モーダル表示中の最小化：設定ありならアイコンを出し、画面は開いたまま（タスクバー表示も変えず）変換を続け、アイコンのクリックで元に戻る
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void MinimizeKeepsModalScreenOpen(bool dspInTaskTray)
+        {
+            bool saved = Config.AutoCnvDspInTaskTray;
+            Config.AutoCnvDspInTaskTray = dspInTaskTray;
+            try
+            {
+                using (var frm = new CnvAutoForm(new List<CnvSrcData>()))
+                {
+                    var icon = Field<NotifyIcon>(frm, "ntfTaskTray");
+                    bool iconShown = false, openAndConverting = false;
+                    var next = new Timer { Interval = 100 };
+                    next.Tick += (s, e) =>
+                    {
+                        next.Stop();
+                        iconShown = icon.Visible;
+                        openAndConverting = frm.Visible && frm.ShowInTaskbar && Field<Timer>(frm, "tmrCnv").Enabled;
+                        if (iconShown)
+                        {
+                            Call(frm, "ntfTaskTray_MouseClick", icon, null);
+                        }
+                        frm.Close();
+                    };
+                    frm.Shown += (s, e) =>
+                    {
+                        // Mono はウィンドウマネージャのない Xvfb では最小化で Resize を起こさないため、ここで起こす
+                        frm.WindowState = FormWindowState.Minimized;
+                        Call(frm, "OnResize", EventArgs.Empty);
+                        next.Start();
+                    };
+                    frm.ShowDialog();
+
+                    Assert.Equal(dspInTaskTray, iconShown);
+                    Assert.True(openAndConverting);
+                    Assert.False(icon.Visible);
+                }
+            }
+            finally
+            {
+                Config.AutoCnvDspInTaskTray = saved;
+            }
+        }
+
         [Fact]
         public void ExitAndBackSetExitApp()
         {

@@ -70,13 +70,12 @@ namespace EapConverter.UI
         }
 
         /// <summary>
-        /// 最小化でタスクトレイに格納する（モーダル表示中なので Hide せずタスクバーから外す）
+        /// 最小化でタスクトレイにアイコンを表示する（モーダル表示中の Hide や ShowInTaskbar 変更は画面を終了させるため、最小化のままにする）
         /// </summary>
         private void CnvAutoForm_Resize(object sender, EventArgs e)
         {
             if (Config.AutoCnvDspInTaskTray && WindowState == FormWindowState.Minimized)
             {
-                ShowInTaskbar = false;
                 ntfTaskTray.Visible = true;
             }
         }
@@ -84,7 +83,6 @@ namespace EapConverter.UI
         private void ntfTaskTray_MouseClick(object sender, MouseEventArgs e)
         {
             ntfTaskTray.Visible = false;
-            ShowInTaskbar = true;
             WindowState = FormWindowState.Normal;
             Activate();
         }
