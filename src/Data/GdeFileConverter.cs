@@ -196,6 +196,7 @@ namespace EapConverter.Data
         private List<EchTypeData> ToEchTypeDataList(List<GdeData> gdeDataList, List<TagData> tagList)
         {
             var echTypeDataList = new List<EchTypeData>();
+            bool found = false;
 
             // One summary entry per configured tag, so tags with no data in the file still appear.
             foreach (var tag in tagList)
@@ -210,6 +211,7 @@ namespace EapConverter.Data
                 var tag = tagList.FirstOrDefault(x => string.Compare(x.PointName, gdeData.PointName, true) == 0);
                 if (tag != null)
                 {
+                    found = true;
                     // Entries are matched by DataName, so two tags with the same DataName feed one
                     // entry, the first one created.
                     var echTypeData = echTypeDataList.FirstOrDefault(x => string.Compare(x.DataName, tag.DataName, true) == 0);
@@ -220,7 +222,8 @@ namespace EapConverter.Data
                 }
             }
 
-            return echTypeDataList;
+            // 変換対象のタグが一つも無ければ空の一覧を返す
+            return found ? echTypeDataList : new List<EchTypeData>();
         }
 
         /// <summary>

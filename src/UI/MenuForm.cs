@@ -174,22 +174,27 @@ namespace EapConverter.UI
                 return exitApp;
             }
 
-            // Suspend is disabled only around the modal dialog. An exception from the dialog would
-            // skip EnableSuspend.
+            // Suspend is disabled only around the modal dialog, and enabled again even when the
+            // dialog throws.
             ExecutionStateUtil.DisableSuspend();
 
-            if (hideMenu)
+            try
             {
-                Hide();
-            }
+                if (hideMenu)
+                {
+                    Hide();
+                }
 
-            using (CnvAutoForm frm = new CnvAutoForm(_cnvSrcList))
+                using (CnvAutoForm frm = new CnvAutoForm(_cnvSrcList))
+                {
+                    frm.ShowDialog();
+                    exitApp = frm.ExitApp;
+                }
+            }
+            finally
             {
-                frm.ShowDialog();
-                exitApp = frm.ExitApp;
+                ExecutionStateUtil.EnableSuspend();
             }
-
-            ExecutionStateUtil.EnableSuspend();
 
             return exitApp;
         }
