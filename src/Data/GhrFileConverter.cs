@@ -28,12 +28,12 @@ namespace EapConverter.Data
                 throw new FileConvertException(FileConvertException.ErrorKindEnum.NoSrcFile, srcFilePath);
             }
 
-            GhrFileData ghrFile;
+            GhrFileData ghrFileData;
             try
             {
                 // ghrファイル読込み
-                var gdeFile = new GhrFile();
-                ghrFile = gdeFile.Read(srcFilePath);
+                var ghrFile = new GhrFile();
+                ghrFileData = ghrFile.Read(srcFilePath);
             }
             catch (Exception e)
             {
@@ -41,7 +41,7 @@ namespace EapConverter.Data
             }
 
             // 変換対象のタグかどうかチェックする 変換対象でない場合SKIP
-            TagData tag = tagList.FirstOrDefault(x => string.Compare(x.TagNameWithFullPath, ghrFile.TagNameWithFullPath, true) == 0);
+            TagData tag = tagList.FirstOrDefault(x => string.Compare(x.TagNameWithFullPath, ghrFileData.TagNameWithFullPath, true) == 0);
 
             if (tag == null)
             {
@@ -52,7 +52,7 @@ namespace EapConverter.Data
             List <EchData> echDataList = new List<EchData>();
             string preEchFileName = string.Empty;
 
-            foreach (var ghrData in ghrFile.DataList)
+            foreach (var ghrData in ghrFileData.DataList)
             {
                 // Rows are routed to ech files by their timestamp, so a run of rows may span
                 // several output files.
