@@ -132,8 +132,8 @@ namespace EapConverter.UI
 			int index = 0;
 			for (int i = 0; i < grdSrc.Rows.Count; i++)
 			{
-				// Case-insensitive match on the Name column, which is column 0.
-				if (string.Compare((string)grdSrc.Rows[i].Cells[0].Value, cnvSrcName, true) == 0)
+				// Case-insensitive match on the Name column.
+				if (string.Compare((string)grdSrc.Rows[i].Cells[(int)GridColumnEnum.Name].Value, cnvSrcName, true) == 0)
 				{
 					index = i;
 					break;
