@@ -5,10 +5,7 @@ using System.Windows.Forms;
 namespace EapConverter.UI
 {
     /// <summary>
-    /// 言語選択画面。OK で言語が変わった場合だけ DialogResult.OK で閉じる
-    /// </summary>
-    /// <summary>
-    /// 表示言語の選択（日本語・英語）
+    /// 言語選択画面（日本語・英語）。OK で言語が変わった場合だけ DialogResult.OK で閉じる
     /// </summary>
     public class LanguageForm : Form
     {
