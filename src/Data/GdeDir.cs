@@ -16,7 +16,7 @@ namespace EapConverter.Data
         public string DirPath { get; set; }
 
         /// <summary>
-        /// Construct
+        /// コンストラクタ
         /// </summary>
         /// <param name="dirPath">ディレクトリパス</param>
         public GdeDir(string dirPath)
@@ -45,7 +45,7 @@ namespace EapConverter.Data
 
             // Matches names such as "20240101T09-00-00_20240101T10-00-00.csv"; only whole hours
             // are accepted.
-            var pattern = $"????????T??-00-00_????????T??-00-00.csv";
+            var pattern = "????????T??-00-00_????????T??-00-00.csv";
 
             if (!Directory.Exists(this.DirPath))
             {
