@@ -73,8 +73,8 @@ namespace EapConverter.UI
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            // CnvSrcEditForm fills newData in place. It receives the current list, which suggests
-            // a check for duplicate names.
+            // CnvSrcEditForm fills newData in place. It receives the current list for its check for
+            // duplicate names.
             CnvSrcData newData = new CnvSrcData();
 
             using (CnvSrcEditForm frm = new CnvSrcEditForm(newData, _cnvSrcList))

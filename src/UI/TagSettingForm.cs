@@ -83,7 +83,7 @@ namespace EapConverter.UI
 
             // 元ファイル選択
             string srcFilePath = this.SelectSrcFile();
-            // Cancelling the dialog leaves filePath empty, so an empty result means the user
+            // Cancelling the dialog leaves srcFilePath empty, so an empty result means the user
             // backed out and nothing is written.
             if (string.IsNullOrEmpty(srcFilePath))
             {
